@@ -87,7 +87,9 @@ static class Program
                         Physics2D.SetTouching(a, b, w[0] == "hit");
                 break;
             case "move":
-                Find(w[1]).transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), Find(w[1]).transform.position.z);
+                GameObject moved = Find(w[1]);
+                moved.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), moved.transform.position.z);
+                if (w.Length > 5) moved.GetComponent<Rigidbody2D>().velocity = new Vector2(float.Parse(w[4]), float.Parse(w[5]));
                 break;
             case "load":
                 SceneManager.LoadScene(w[1]);
@@ -154,7 +156,10 @@ static class Program
             case Image i: return " sprite=" + Name(i.sprite) + " color=" + i.color + " enabled=" + i.enabled + " fill=" + Value(i.fillAmount);
             case SpriteRenderer r: return " sprite=" + Name(r.sprite) + " color=" + r.color + " enabled=" + r.enabled;
             case Button b: return " enabled=" + b.enabled;
-            case Rigidbody2D rb: return " velocity=" + rb.velocity;
+            case Rigidbody2D rb: return " velocity=" + rb.velocity + " angularVelocity=" + Value(rb.angularVelocity) + " kinematic=" + rb.isKinematic;
+            case AudioSource a: return " clip=" + Name(a.clip) + " volume=" + Value(a.volume);
+            case WheelJoint2D j: return " useMotor=" + j.useMotor + " motorSpeed=" + Value(j.motor.motorSpeed);
+            case UnityEngine.Camera cam: return " background=" + cam.backgroundColor;
             case MonoBehaviour m:
                 return string.Concat(m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
                     .Where(f => f.DeclaringType.Assembly != typeof(Component).Assembly)
@@ -170,6 +175,6 @@ static class Program
 
     static string Value(object v)
     {
-        return v is UnityEngine.Object o ? Name(o) : Convert.ToString(v, CultureInfo.InvariantCulture);
+        return v is UnityEngine.Object o ? Name(o) : v is float f ? f.ToString("0.###", CultureInfo.InvariantCulture) : Convert.ToString(v, CultureInfo.InvariantCulture);
     }
 }

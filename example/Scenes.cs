@@ -204,8 +204,8 @@ static class Scenes
         Ui("Background", hud.gameoverbox, typeof(Image));
         WithText(Btn("btn_gameover", hud.gameoverbox, hud.goToMenu));
         Label("GameOverText", hud.gameoverbox);
-        Ui("Star", hud.gameoverbox, typeof(Image));
-        Boxed("Cups", hud.gameoverbox);
+        Off(Ui("Star", hud.gameoverbox, typeof(Image)));
+        Off(Boxed("Cups", hud.gameoverbox));
         hud.pausebox = Off(Ui("PauseBox", canvas));
         WithText(Btn("btn_continue", hud.pausebox, () => hud.pauseBoxActive(false)));
         WithText(Btn("btn_again", hud.pausebox, hud.restartGame));

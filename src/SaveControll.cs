@@ -445,11 +445,6 @@ public class SaveControll : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake(){
-        // Caps and stars are overwritten on every Awake, so their saved values do not carry over
-        // between runs.
-        Caps = 100;
-        Stars = 200;
-
         // created is static, so only the first instance is kept across scene loads.
         if (!created)
         {
