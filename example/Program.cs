@@ -90,6 +90,7 @@ static class Program
                 GameObject moved = Find(w[1]);
                 moved.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), moved.transform.position.z);
                 if (w.Length > 5) moved.GetComponent<Rigidbody2D>().velocity = new Vector2(float.Parse(w[4]), float.Parse(w[5]));
+                if (w.Length > 6) moved.transform.rotation = Quaternion.Euler(0, 0, float.Parse(w[6]));
                 break;
             case "load":
                 SceneManager.LoadScene(w[1]);
@@ -139,7 +140,9 @@ static class Program
     static void Show(GameObject g, int depth)
     {
         string pad = new string(' ', depth * 2);
-        Console.WriteLine(pad + g.name + (g.activeSelf ? "" : " off") + " " + g.transform.position);
+        Quaternion r = g.transform.rotation;
+        string angle = r == Quaternion.identity ? "" : " rot=" + Value((float)(2 * Math.Atan2(r.z, r.w) * 180 / Math.PI));
+        Console.WriteLine(pad + g.name + (g.activeSelf ? "" : " off") + " " + g.transform.position + angle);
         foreach (Component c in g.GetComponents<Component>())
         {
             string values = Values(c);

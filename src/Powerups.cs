@@ -125,10 +125,8 @@ public class Powerups : MonoBehaviour {
 				// Bottles are removed until num+1 remain. For example, a full crate of 12 with num
 				// 5 keeps 6 bottles.
 				int childcount = player.GetComponent<CarControll> ().crates.transform.GetChild (SaveControll.Cratesize).transform.childCount;
-				for(int i = 0; i < childcount; i++){
-                    if(player.GetComponent<CarControll>().crates.transform.GetChild(SaveControll.Cratesize).childCount > num+1){
-						Destroy(player.GetComponent<CarControll> ().crates.transform.GetChild (SaveControll.Cratesize).GetChild(i).gameObject);
-					}
+				for(int i = num+1; i < childcount; i++){
+					Destroy(player.GetComponent<CarControll> ().crates.transform.GetChild (SaveControll.Cratesize).GetChild(i).gameObject);
 				}
 
 				crate.transform.position = pos;

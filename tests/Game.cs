@@ -1,11 +1,18 @@
 using System.Diagnostics;
 
-/// <summary>Runs the built host on a new PlayerPrefs file with a command script and returns what it prints.</summary>
+/// <summary>
+/// Runs the built host with a command script ("; " between commands) and returns what it prints:
+/// on a new PlayerPrefs file that holds the saved lines given, or on the prefs file given.
+/// </summary>
 static class Game
 {
-    public static string Run(string script, string prefs = null, string lang = "en_US.UTF-8")
+    public static string Run(string script, string prefs = null, string saved = "", string lang = "en_US.UTF-8")
     {
-        prefs ??= Path.GetTempFileName();
+        if (prefs == null)
+        {
+            prefs = Path.GetTempFileName();
+            File.WriteAllText(prefs, saved);
+        }
         var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "example.dll")}\" --prefs \"{prefs}\"")
         {
             RedirectStandardInput = true,

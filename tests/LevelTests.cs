@@ -10,13 +10,6 @@ public class LevelTests
     const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tMAXBOTTLES\t4\nfloat\tSOUNDVOL\t1\nfloat\tMUSICVOL\t0.2\n";
     const string Level2Open = Saved + "int\tLVL_UNLOCKED1\t2\n";
 
-    static string Prefs(string content)
-    {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, content);
-        return path;
-    }
-
     static float Velocity(string output, int nth)
     {
         return float.Parse(Regex.Matches(output, @"Wheel1 \(.*\n +Rigidbody2D velocity=\((-?[\d.]+)")[nth].Groups[1].Value);
@@ -26,7 +19,7 @@ public class LevelTests
     public void StartingALevelPlacesTheCarCameraTimerAndDistanceBar()
     {
         string output = Game.Run("click World1; click Levels/Level2; click Play; frames 10; show Main Camera; show Canvas/Timer; show Bottles; "
-            + "move Car 100 2; frames 1; show DistanceBar; show Main Camera", Prefs(Level2Open));
+            + "move Car 100 2; frames 1; show DistanceBar; show Main Camera", saved: Level2Open);
         Assert.Contains("Main Camera (0, 5, -10)\n  Camera background=RGBA(0.286, 0.624, 1, 1)", output);
         Assert.Contains("Timer (0, 0, 0)", output);
         Assert.Contains("Text \"60\"", output);
@@ -53,7 +46,7 @@ public class LevelTests
     public void UpgradesRaiseTheSpeedsAndTheMotorFollowsTheSpeed()
     {
         string output = Game.Run(Level1 + "; hit Wheel1 Ground; move Car 0 2 5 0; frames 1; show Car",
-            Prefs(Saved + "int\tLVL_UNLOCKED1\t1\nint\tUPGRADE_SPEED1\t3\nint\tUPGRADE_ROT1\t2\n"));
+            saved: Saved + "int\tLVL_UNLOCKED1\t1\nint\tUPGRADE_SPEED1\t3\nint\tUPGRADE_ROT1\t2\n");
         Assert.Contains("rotatespeed=3 movespeed=56 maxspeed=16 breakspeed=100", output);
         Assert.Contains("AudioSource clip=null volume=0.313", output);
     }
@@ -62,7 +55,7 @@ public class LevelTests
     public void TheSecondCarDrivesItsWheelMotorsAndTilts()
     {
         string output = Game.Run(Level1 + "; key UpArrow 2; show Car; key LeftArrow 2; show Car",
-            Prefs(Saved.Replace("CURRCAR\t1", "CURRCAR\t2") + "int\tLVL_UNLOCKED1\t1\n"));
+            saved: Saved.Replace("CURRCAR\t1", "CURRCAR\t2") + "int\tLVL_UNLOCKED1\t1\n");
         Assert.Contains("WheelJoint2D useMotor=True motorSpeed=-1500", output);
         Assert.Contains("WheelJoint2D useMotor=False motorSpeed=-1500", output);
         Assert.Contains("angularVelocity=0.09 ", output);
@@ -117,7 +110,7 @@ public class LevelTests
     public void RunningOutOfTimeEndsTheLevelWithTheWarningAndFailureSounds()
     {
         string output = Game.Run("click World1; click Levels/Level2; click Play; frames 2510; show GameControll; frames 500; "
-            + "show Canvas/GameOverBox; show GameControll; click btn_gameover; frames 1; show Levels", Prefs(Level2Open));
+            + "show Canvas/GameOverBox; show GameControll; click btn_gameover; frames 1; show Levels", saved: Level2Open);
         Assert.Contains("Countdown10Sec", output);
         Assert.Contains("SoundClip path=timer", output);
         Assert.Contains("Text \"Time is up!\"", output);
@@ -131,7 +124,7 @@ public class LevelTests
     {
         Assert.Contains("Text \"Game over!\"", Game.Run(Level1 + "; hit Car Pit; frames 1; show Canvas/GameOverBox"));
         string spikes = Game.Run("click World1; click Levels/Level3; click Play; frames 5; hit Car Spikes; frames 1; show Canvas/GameOverBox",
-            Prefs(Saved + "int\tLVL_UNLOCKED1\t3\n"));
+            saved: Saved + "int\tLVL_UNLOCKED1\t3\n");
         Assert.Contains("Text \"Game over!\"", spikes);
     }
 
@@ -141,7 +134,7 @@ public class LevelTests
         string output = Game.Run("click World1; click Levels/Level2; click Play; frames 9; click btn_pause; frames 50; show Main Camera; "
             + "click btn_continue; frames 49; show Main Camera; click btn_sound; click btn_music; show Canvas/btn_sound; show GameControll; prefs; "
             + "click btn_sound; click btn_music; prefs; move Car 40 2; click btn_restart; frames 2; show Car; click btn_pause; click btn_menu; frames 1; show Levels",
-            Prefs(Level2Open));
+            saved: Level2Open);
         Assert.Contains("LevelControll counter=59.8 ", output);
         Assert.Contains("LevelControll counter=58.8 ", output);
         Assert.Contains("Crossed (0, 0, 0)", output);

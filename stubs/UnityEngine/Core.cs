@@ -75,6 +75,9 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.go = this;
+            // Unity's serializer gives a script's public string fields "" rather than null.
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType == typeof(string) && f.GetValue(c) == null))
+                f.SetValue(c, "");
             components.Add(c);
             return c;
         }
