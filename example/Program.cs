@@ -18,6 +18,8 @@ static class Program
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         int at = Array.IndexOf(args, "--prefs");
         PlayerPrefs.Open(at >= 0 && at + 1 < args.Length ? args[at + 1] : "playerprefs.txt");
+        int seed = Array.IndexOf(args, "--seed");
+        if (seed >= 0) UnityEngine.Random.InitState(int.Parse(args[seed + 1]));
         Assets.Register();
         GameObject game = new GameObject("GameControll");
         game.AddComponent<SaveControll>();
@@ -64,7 +66,8 @@ static class Program
                 Input.touchList.Clear();
                 break;
             case "click":
-                Click(Find(string.Join(" ", w.Skip(1))));
+                if (w.Length == 3) Click(Find(w[1]), Find(w[2]));
+                else Click(Find(string.Join(" ", w.Skip(1))), null);
                 break;
             case "drag":
                 float dx = float.Parse(w[1]);
@@ -78,6 +81,7 @@ static class Program
                     Frames(1);
                 }
                 Input.mouseHeld = false;
+                if (w.Length > 2) Runtime.Message(Find(w[2]), "OnMouseUpAsButton");
                 Frames(1);
                 break;
             case "hit":
@@ -120,8 +124,9 @@ static class Program
         return all.Count > 0 ? all : new[] { Find(name) };
     }
 
-    // Presses on the object for one frame, releases on it, then one frame.
-    static void Click(GameObject target)
+    // Presses on the object for one frame, releases on it, then one frame. An object behind a UI
+    // target gets the release too, as Unity's physics raycasts pass through UI.
+    static void Click(GameObject target, GameObject behind)
     {
         Button button = target.GetComponent<Button>();
         EventSystem.pointerOverUI = button != null;
@@ -133,6 +138,7 @@ static class Program
             if (button.enabled) button.onClick.Invoke();
         }
         else Runtime.Message(target, "OnMouseUpAsButton");
+        if (behind != null) Runtime.Message(behind, "OnMouseUpAsButton");
         Frames(1);
         EventSystem.pointerOverUI = false;
     }

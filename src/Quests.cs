@@ -30,6 +30,8 @@ public class Quests : MonoBehaviour {
 	}
 
 	private void setQuest(int quest){
-
+		// The current quest takes the first of the three slots, the next two follow it.
+		questtext = quests.transform.GetChild(quest - currquest).GetComponent<Text>();
+		questtext.text = Languages.searchElement("quest" + quest);
 	}
 }

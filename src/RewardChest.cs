@@ -79,9 +79,9 @@ public class RewardChest : MonoBehaviour {
         }
         if (rand > 45)
         {
-            // The exclusive upper bound means car Carunlocked itself is never chosen. With only
-            // car 1 unlocked, Range(1,1) returns 1.
-            int rand1 = UnityEngine.Random.Range(1, SaveControll.Carunlocked);
+            // The upper bound is exclusive, so Carunlocked + 1 lets every unlocked car, the newest
+            // included, get the skin.
+            int rand1 = UnityEngine.Random.Range(1, SaveControll.Carunlocked + 1);
             int skinunl = PlayerPrefs.GetInt("CAR_SKINUNLOCKED" + rand1) ;
 
             GameObject r = (GameObject)Resources.Load("Prefabs/UI/Cars/Car"+rand1, typeof(GameObject));

@@ -6,14 +6,14 @@ using System.Diagnostics;
 /// </summary>
 static class Game
 {
-    public static string Run(string script, string prefs = null, string saved = "", string lang = "en_US.UTF-8")
+    public static string Run(string script, string prefs = null, string saved = "", string lang = "en_US.UTF-8", int seed = 0)
     {
         if (prefs == null)
         {
             prefs = Path.GetTempFileName();
             File.WriteAllText(prefs, saved);
         }
-        var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "example.dll")}\" --prefs \"{prefs}\"")
+        var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "example.dll")}\" --prefs \"{prefs}\" --seed {seed}")
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

@@ -1,0 +1,153 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The menus of Levels1 and Worlds: level select, daily reward, unlock notices, tutorial, quests.</summary>
+public class MenuTests
+{
+    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tCAR_UNLOCKED\t1\nint\tMAXBOTTLES\t1\nint\tMAXMAXBOTTLES\t4\nint\tCAPS\t10\nfloat\tMUSICVOL\t0.2\n";
+    const string Menu = "click World1; frames 1";
+
+    static string DaysAgo(int days, int rewardday)
+    {
+        return Saved + $"int\tREWARD_DAY\t{rewardday}\nstring\tPLAY_DAY\t{DateTime.Now.AddDays(-days).ToString(CultureInfo.InvariantCulture)}\n";
+    }
+
+    [Fact]
+    public void CratesShowStarsOpenOrLockAndOpenTheLevelBox()
+    {
+        string output = Game.Run(Menu + "; show Levels; click Levels/Level1; show Canvas; click btn_close; show Canvas/btn_back; "
+            + "click Levels/Level2; show Play; click Play; frames 1; show Canvas/Bottles",
+            saved: Saved + "int\tLVL_UNLOCKED1\t3\nint\tSTAR11_1\t1\nint\tSTAR21_1\t2\n");
+        string[] crates = output.Split("LevelCrate");
+        Assert.Contains("Stars (-6, -1, 0)\n      Star1 (-7, -1, 0)", crates[1]);
+        Assert.Contains("Star3 off", crates[1]);
+        Assert.Contains("Locked off", crates[3]);
+        Assert.Contains("Stars off", crates[3]);
+        Assert.Contains("Open off", crates[4]);
+        Assert.DoesNotContain("  btn_back (", output.Split("Canvas (0, 0, 0)")[1]);
+        Assert.Contains("Text \"Level 1\"", output);
+        Assert.Contains("sprite=gamemodes_0", output);
+        Assert.Matches(@"Star2 \(0, 0, 0\)\n +Image sprite=null color=RGBA\(1, 0.898, 0, 1\) enabled=True fill=1\n +Car \(0, 0, 0\)\n +Image sprite=Car2_0", output);
+        Assert.Contains("Text \"200 m \"", output);
+        Assert.Contains("btn_back (0, 0, 0)", output);
+        Assert.Contains("Play (0, 0, 0)\n  Image sprite=null color=RGBA(1, 1, 1, 1) enabled=True fill=1\n  Button enabled=False", output);
+        Assert.DoesNotContain("Text \"0/2\"", output);
+    }
+
+    [Fact]
+    public void PlayLoadsTheLevelWithTheMusicOfItsMode()
+    {
+        string output = Game.Run(Menu + "; click Levels/Level1; click Play; show GameControll; click btn_pause; click btn_menu; frames 1; "
+            + "click Levels/Level4; click Play; frames 1; show GameControll; show Canvas/Bottles", saved: Saved + "int\tLVL_UNLOCKED1\t4\n");
+        Assert.Contains("AudioSource clip=FunkZilla volume=0.2", output);
+        Assert.Contains("AudioSource clip=Generetic_Mini_Boss volume=0.2", output);
+        Assert.Contains("Text \"0/1\"", output);
+    }
+
+    [Fact]
+    public void TheDailyRewardGivesCapsOnceADayAndMovesOnOrStartsAgain()
+    {
+        string first = Game.Run(Menu + "; click btn_reward; click btn_getreward; show btn_getreward; prefs; click btn_getreward; prefs", saved: Saved);
+        Assert.Equal(2, Regex.Matches(first, "CAPS = 11\n").Count);
+        Assert.Contains("Button enabled=False\n  Text (0, 0, 0)\n    Text \"Come back tomorrow\"", first);
+
+        string next = Game.Run(Menu + "; click btn_reward; show Day3/Amount; click btn_getreward; prefs", saved: DaysAgo(1, 1));
+        Assert.Contains("Text \"9\"", next);
+        Assert.Contains("CAPS = 19\n", next);
+        Assert.Contains("REWARD_DAY = 2\n", next);
+
+        string missed = Game.Run(Menu + "; click btn_reward; click btn_getreward; prefs", saved: DaysAgo(2, 3));
+        Assert.Contains("CAPS = 11\n", missed);
+        Assert.Contains("REWARD_DAY = 0\n", missed);
+
+        string today = Game.Run(Menu + "; click btn_reward; click btn_getreward; prefs", saved: DaysAgo(0, 2));
+        Assert.Contains("CAPS = 10\n", today);
+    }
+
+    [Fact]
+    public void OnTheFifthDayTheChestOpensWithCapsOrASkin()
+    {
+        string output = Game.Run(Menu + "; click btn_reward; show RewardBox; click btn_getreward; frames 200; show Chest; prefs", saved: DaysAgo(1, 3));
+        Assert.Contains("Rewards off", output);
+        Assert.Contains("Text \"Open chest\"", output);
+        Assert.Contains("Effect (", output);
+        int caps = int.Parse(Regex.Match(output, @"CAPS = (\d+)").Groups[1].Value);
+        if (output.Contains("Reward0(Clone)")) Assert.InRange(caps, 10 + 17 + 4, 10 + 17 + 7);
+        else Assert.Contains("CAR_SKINUNLOCKED1 = 1", output);
+    }
+
+    [Fact]
+    public void TheChestCanGiveTheNewestUnlockedCarASkin()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, DaysAgo(1, 3) + "int\tCAR_UNLOCKED\t2\n");
+        string output = Game.Run(Menu + "; click btn_reward; click btn_getreward; frames 200; show Chest; prefs", path, seed: 4);
+        Assert.Contains("Car2(Clone)", output);
+        Assert.Contains("CAR_SKINUNLOCKED2 = 1", output);
+    }
+
+    [Fact]
+    public void UnlockNoticesComeOneAtATimeForCarsSkinsAndWorlds()
+    {
+        string cars = Game.Run(Menu + "; show Canvas/UnlockedBox; click btn_unlockclose; frames 1; show UnlockTitle; click btn_unlockclose; frames 1; show Canvas/UnlockedBox; prefs",
+            saved: Saved + "int\tSTARS\t6\nint\tCAR_UNLOCKED\t1\n");
+        Assert.Contains("Car2(Clone)", cars);
+        Assert.Contains("Text \"New car unlocked!\"", cars);
+        Assert.Contains("Car3(Clone)", cars);
+        Assert.Contains("UnlockBox off", cars);
+        Assert.Contains("CAR_UNLOCKED = 3", cars);
+
+        string skin = Game.Run(Menu + "; click Levels/Level1; click Play; frames 5; hit Wheel1 FlyingBottle1; hit Bottle Crate0; hit Car AimTrigger; "
+            + "click btn_gameover; frames 1; show UnlockTitle; prefs", saved: Saved + "int\tLVL_UNLOCKED1\t1\nint\tCAR_UNLOCKED\t3\nint\tCAR_LVL1\t6\n");
+        Assert.Contains("Text \"New skin unlocked!\"", skin);
+        Assert.Contains("CAR_SKINUNLOCKED1 = 1", skin);
+        Assert.Contains("CAR_LVL1 = 0", skin);
+
+        string world = Game.Run(Menu + "; show Canvas/UnlockedBox; prefs", saved: Saved + "int\tSTARS\t50\nint\tCAR_UNLOCKED\t3\n");
+        Assert.Contains("Text \"New world unlocked!\"", world);
+        Assert.Contains("CarImage (0, 0, 0)\n      Image sprite=world1 color=RGBA(1, 1, 1, 1) enabled=True", world);
+        Assert.Contains("WORLD_UNLOCKED = 1", world);
+    }
+
+    [Fact]
+    public void TheTutorialShowsUntilClosedOnceAndHelpReopensIt()
+    {
+        string path = Path.GetTempFileName();
+        Assert.Contains("TutorialBox (", Game.Run(Menu + "; show Canvas/TutorialUI; click btn_tutorialclose; show Canvas/TutorialUI", path));
+        string again = Game.Run(Menu + "; show Canvas/TutorialUI; click btn_help; show Canvas/TutorialUI", path);
+        Assert.Contains("TutorialBox off", again);
+        Assert.Contains("  TutorialBox (", again);
+    }
+
+    [Fact]
+    public void TheQuestBoardShowsTheCurrentQuestAndTheNextTwo()
+    {
+        string output = Game.Run(Menu + "; show Quests");
+        Assert.Contains("Quest1 (0, 0, 0)\n    Text \"Finish a level\"", output);
+        Assert.Contains("Quest2 (0, 0, 0)\n    Text \"Collect 10 bottles\"", output);
+        Assert.Contains("Quest3 (0, 0, 0)\n    Text \"Earn 3 stars\"", output);
+    }
+
+    [Fact]
+    public void TheWorldsScreenShowsTheCapsScrollsBetweenItsStopsAndOpensTheLevels()
+    {
+        string output = Game.Run("frames 1; show Canvas/Caps; drag -960; show Main Camera; drag -5000; show Main Camera; click World1; frames 1; show Levels/Level1", saved: Saved);
+        Assert.Contains("Text \"10\"", output);
+        Assert.Contains("Main Camera (8.889, 0, -10)", output);
+        Assert.Matches(@"Main Camera \((2[0-9]\.[0-9]+), 0, -10\)", output.Split("Main Camera (8.889")[1]);
+        Assert.Contains("LevelCrate", output);
+    }
+
+    [Fact]
+    public void AClickOnUiPlaysTheClickSoundAndNoDragOrUiClickOpensACrate()
+    {
+        string output = Game.Run(Menu + "; drag 100 Levels/Level1; show Canvas/LevelBox; click btn_help Levels/Level1; show Canvas/LevelBox; show GameControll; "
+            + "click Levels/Level1; show Canvas/LevelBox", saved: Saved + "int\tLVL_UNLOCKED1\t1\n");
+        string[] boxes = output.Split("LevelBox (0, 0, 0)");
+        Assert.Contains("Panel off", boxes[1]);
+        Assert.Contains("Panel off", boxes[2]);
+        Assert.Contains("SoundClip path=bottlecap_open", boxes[2]);
+        Assert.Contains("  Panel (0, 0, 0)", boxes[3]);
+    }
+}
