@@ -111,7 +111,7 @@ static class Assets
         GameObject shield = Make.Ui("CarShield", null);
         Make.WithText(Make.Btn("btn_choose", shield, null));
         Make.WithText(Make.Ui("Lock", shield));
-        Make.Btn("btn_chosen", shield, null);
+        Make.Off(Make.Btn("btn_chosen", shield, null));
         Resources.Register("Prefabs/UI/Cars/CarShield", shield);
         GameObject skinbox = Make.Ui("SkinBox", null);
         Make.Ui("Lock", skinbox, typeof(Image));

@@ -251,9 +251,9 @@ public class SaveControll : MonoBehaviour {
         }
         set {
             maxbottles = value;
-            // This compares against the cached maxmaxbottles field, not the stored value. It only
-            // raises the best value, never lowers it.
-            if (maxbottles > maxmaxbottles)
+            // This compares against the stored best value, so it only raises the best value, never
+            // lowers it.
+            if (maxbottles > Maxmaxbottles)
             {
                Maxmaxbottles = maxbottles;
             }
