@@ -113,7 +113,7 @@ static class Scenes
         GameObject reward = Ui("DailyReward", canvas);
         DailyReward daily = reward.AddComponent<DailyReward>();
         box.btn_reward = Btn("btn_reward", canvas, () => daily.setActiveBox(true));
-        box.btn_endless = Btn("btn_endless", canvas, null);
+        box.btn_endless = Btn("btn_endless", canvas, box.playEndless);
         Label("Text", Ui("Record", Ui("Board", Ui("Frame", box.btn_endless))));
         PowerupsBox shop = Ui("PowerupsBox", canvas).AddComponent<PowerupsBox>();
         GameObject btn_powerups = Btn("btn_powerups", canvas, () => shop.setActiveBox(true));

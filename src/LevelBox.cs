@@ -61,6 +61,16 @@ public class LevelBox : MonoBehaviour
     }
 
     /// <summary>
+    /// Endless mode starts with a full crate and without a level timer.
+    /// </summary>
+    public void playEndless()
+    {
+        GameControll.startwithbottles = true;
+        GameControll.time = 0;
+        SceneManager.LoadScene("Infinitive_World1");
+    }
+
+    /// <summary>
     /// The start button is only clickable when the saved bottle count reaches the level's target;
     /// child 1 is shown instead as the locked look.
     /// </summary>
