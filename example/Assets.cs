@@ -62,7 +62,7 @@ static class Make
 
 static class Assets
 {
-    public static readonly int[] CarBottles = { 4, 6, 8 };
+    static readonly int[] CarBottles = { 4, 6, 8 };
 
     static Sprite[] Art(string path, int count)
     {

@@ -21,6 +21,8 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public override bool Equals(object other) { return other is Object o && this == o; }
+        public override int GetHashCode() { return base.GetHashCode(); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {

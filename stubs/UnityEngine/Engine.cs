@@ -263,7 +263,6 @@ namespace UnityEngine
         public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore)
         {
             if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-            else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
         }
 
         /// <summary>
@@ -276,7 +275,9 @@ namespace UnityEngine
             Collider2D cb = b.GetComponents<Collider2D>().FirstOrDefault(c => c.enabled);
             if (ca == null || cb == null || !a.activeInHierarchy || !b.activeInHierarchy || ignored.Contains((ca, cb))) return;
             // A pair that already touches does not start again, nor stop when it does not touch.
-            if (touch ? !touching.Add((ca, cb)) || !touching.Add((cb, ca)) : !touching.Remove((ca, cb)) | !touching.Remove((cb, ca))) return;
+            if (touching.Contains((ca, cb)) == touch) return;
+            foreach (var pair in new[] { (ca, cb), (cb, ca) })
+                if (touch) touching.Add(pair); else touching.Remove(pair);
             bool trigger = ca.isTrigger || cb.isTrigger;
             string message = (trigger ? "OnTrigger" : "OnCollision") + (touch ? "Enter2D" : "Exit2D");
             Send(a, cb, message, trigger);
