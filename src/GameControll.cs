@@ -6,8 +6,9 @@ using UnityEngine;
 /// </summary>
 public class GameControll : MonoBehaviour {
 
-    //Set by the LevelCrate that is opened, read by the level scene
-    public static int world, level, gamemode, aimbottles;
+    //Set by the LevelCrate that is opened, read by the level scene; level 1 until then, so the
+    //level scene also starts on its own
+    public static int world, level = 1, gamemode, aimbottles;
     public static float time;
     public static bool startwithbottles, waitfortimeover;
 
