@@ -80,9 +80,8 @@ public class MenuTests
     [Fact]
     public void TheChestCanGiveTheNewestUnlockedCarASkin()
     {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, DaysAgo(1, 3) + "int\tCAR_UNLOCKED\t2\n");
-        string output = Game.Run(Menu + "; click btn_reward; click btn_getreward; frames 200; show Chest; prefs", path, seed: 4);
+        string output = Game.Run(Menu + "; click btn_reward; click btn_getreward; frames 200; show Chest; prefs",
+            saved: DaysAgo(1, 3) + "int\tCAR_UNLOCKED\t2\n", seed: 4);
         Assert.Contains("Car2(Clone)", output);
         Assert.Contains("CAR_SKINUNLOCKED2 = 1", output);
     }
