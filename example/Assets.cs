@@ -62,7 +62,7 @@ static class Make
 
 static class Assets
 {
-    static readonly int[] CarBottles = { 4, 6, 8 };
+    static readonly int[] CarBottles = { 1, 6, 8 };
 
     static Sprite[] Art(string path, int count)
     {
@@ -288,6 +288,7 @@ static class Assets
                 rival.maxspeed = 8;
                 rival.breakspeed = 5;
                 FlyingBottle(level, 1, 20);
+                FlyingBottle(level, 2, 40);
                 break;
         }
         return level;

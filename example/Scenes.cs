@@ -67,12 +67,12 @@ static class Scenes
     {
         Camera(typeof(UnityEngine.Camera));
         GameObject levels = Obj("Levels", null, 0, 0);
-        float[] times = { 0, 60, 0, 0 };
+        float[] times = { -1, 60, -1, -1 };
         for (int n = 1; n <= 4; n++)
         {
             GameObject crate = Obj("Level" + n, levels, n * 4 - 10, 0, typeof(BoxCollider2D));
             LevelCrate script = crate.AddComponent<LevelCrate>();
-            script.aimbottles = n == 2 || n == 3 ? 2 : 1;
+            script.aimbottles = n == 4 ? 2 : 1;
             script.gamemode = n - 1;
             script.time = times[n - 1];
             script.aimshields = Obj("AimShield", crate, 0, 1);

@@ -5,7 +5,7 @@ using Xunit;
 public class GarageTests
 {
     // Car 2 earned with one of its skins, car 3 not yet.
-    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tCAR_UNLOCKED\t2\nint\tSTARS\t3\nint\tMAXBOTTLES\t4\nint\tMAXMAXBOTTLES\t4\n"
+    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tCAR_UNLOCKED\t2\nint\tSTARS\t3\nint\tMAXBOTTLES\t1\nint\tMAXMAXBOTTLES\t1\n"
         + "int\tLVL_UNLOCKED1\t1\nint\tCAR_SKINUNLOCKED2\t1\nfloat\tSOUNDVOL\t1\n";
     const string Garage = "click World1; frames 1; click btn_carchoose; frames 2";
 
@@ -61,8 +61,8 @@ public class GarageTests
     public void ChoosingACarWithFewerBottlesKeepsTheBestAfterANewStart()
     {
         string output = Game.Run(Garage + "; click Cars/Car1/CarShield(Clone)/btn_choose; prefs",
-            saved: Saved.Replace("CURRCAR\t1", "CURRCAR\t2").Replace("MAXMAXBOTTLES\t4", "MAXMAXBOTTLES\t6"));
-        Assert.Contains("MAXBOTTLES = 4\n", output);
+            saved: Saved.Replace("CURRCAR\t1", "CURRCAR\t2").Replace("MAXMAXBOTTLES\t1", "MAXMAXBOTTLES\t6"));
+        Assert.Contains("MAXBOTTLES = 1\n", output);
         Assert.Contains("MAXMAXBOTTLES = 6\n", output);
     }
 }

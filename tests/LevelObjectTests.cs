@@ -4,9 +4,12 @@ using Xunit;
 /// <summary>Level objects, the rival, the background and the power-ups.</summary>
 public class LevelObjectTests
 {
-    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tMAXBOTTLES\t4\nfloat\tSOUNDVOL\t1\nint\tLVL_UNLOCKED1\t4\n";
-    const string Owned = Saved + "int\tPOWERUP_FILL\t1\nint\tPOWERUP_FREEZE\t1\nint\tPOWERUP_BOOST\t1\n";
+    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tMAXBOTTLES\t1\nfloat\tSOUNDVOL\t1\nint\tLVL_UNLOCKED1\t4\n";
+    const string Powerups = "int\tPOWERUP_FILL\t1\nint\tPOWERUP_FREEZE\t1\nint\tPOWERUP_BOOST\t1\n";
+    const string Owned = Saved + Powerups;
     const string TakeBottle = "hit Wheel1 FlyingBottle1; hit Bottle Crate0; frames 1";
+    // Car 2, whose crate holds more bottles than the aims need.
+    static readonly string Car2 = Saved.Replace("CURRCAR\t1", "CURRCAR\t2").Replace("MAXBOTTLES\t1", "MAXBOTTLES\t6");
 
     static string Play(int level, string script, string prefs = Saved)
     {
@@ -29,9 +32,9 @@ public class LevelObjectTests
     [Fact]
     public void FlyingBottlesAndTheBrewerySwitchOnCrateBottles()
     {
-        string flying = Play(2, "hit Car FlyingBottle1; hit Wheel2 FlyingBottle2; frames 1; show Crate0");
+        string flying = Play(2, "hit Car FlyingBottle1; hit Wheel2 FlyingBottle2; frames 1; show Crate0", Car2);
         Assert.Equal(2, Regex.Matches(flying, @"  Bottle \(").Count);
-        string brewery = Play(3, "hit Car Brewery; frames 1; show Crate0", Saved.Replace("MAXBOTTLES\t4", "MAXBOTTLES\t3"));
+        string brewery = Play(3, "hit Car Brewery; frames 1; show Crate0", Car2.Replace("MAXBOTTLES\t6", "MAXBOTTLES\t3"));
         Assert.Equal(3, Regex.Matches(brewery, @"  Bottle \(").Count);
     }
 
@@ -52,7 +55,7 @@ public class LevelObjectTests
     {
         string output = Play(2, TakeBottle + "; frames 305; show Stone(Clone); hit Stone(Clone) Bottle; frames 1; show Bottles; show Crate0; show BreakStone(Clone); frames 200; show BreakStone(Clone)");
         Assert.Contains("Marker (", output);
-        Assert.Contains("Text \"0/2\"", output);
+        Assert.Contains("Text \"0/1\"", output);
         Assert.DoesNotContain("  Bottle (", output);
         Assert.Contains("Fragment2 (", output);
         Assert.Contains("error: no object BreakStone(Clone)", output);
@@ -76,7 +79,7 @@ public class LevelObjectTests
     {
         string output = Play(4, "hit EnemyWheel1 Ground; frames 10; show EnemyWheel1; move EnemyCar -3 1 9 0; frames 5; show EnemyWheel1; "
             + "part EnemyWheel1 Ground; move EnemyCar -3 1 0 0 60; frames 50; show EnemyCar; move EnemyCar 40 1; frames 1; show EnemyInfo; "
-            + "move EnemyCar -30 1; frames 1; show EnemyInfo; hit EnemyCar Goal; frames 1; show Canvas/GameOverBox");
+            + "move EnemyCar -30 1; frames 1; show EnemyInfo; hit EnemyCar Goal; frames 1; show Canvas/GameOverBox", Car2);
         Assert.Equal(2, Regex.Matches(output, @"EnemyWheel1 \(-4, 0, 0\)\n  Rigidbody2D velocity=\(6, 0\)").Count);
         Assert.Matches(@"EnemyCar \(-3, 1, 0\) rot=[0-9]\.", output);
         Assert.Contains("Text \"40 m\"", output);
@@ -130,7 +133,7 @@ public class LevelObjectTests
     [Fact]
     public void FillPutsAFullCrateHoldingOneMoreBottle()
     {
-        string output = Play(1, TakeBottle + "; click btn_fill; frames 1; show Crates; show btn_fill; prefs", Owned);
+        string output = Play(1, TakeBottle + "; click btn_fill; frames 1; show Crates; show btn_fill; prefs", Car2 + Powerups);
         Assert.Contains("Crate0(Clone) (0, 3, 0)", output);
         Assert.DoesNotContain("  Crate0 (", output);
         Assert.Equal(2, Regex.Matches(output, @"    Bottle \(").Count);

@@ -6,8 +6,8 @@ public class LevelTests
 {
     const string Level1 = "click World1; click Levels/Level1; click Play; frames 5";
     const string TakeBottle = "hit Wheel1 FlyingBottle1; hit Bottle Crate0; frames 1";
-    // A saved game of car 1 with level 1 open, and one with level 2 (timed, aim 2) open too.
-    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tMAXBOTTLES\t4\nfloat\tSOUNDVOL\t1\nfloat\tMUSICVOL\t0.2\n";
+    // A saved game of car 1 with level 1 open, and one with level 2 (timed) open too.
+    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tMAXBOTTLES\t1\nfloat\tSOUNDVOL\t1\nfloat\tMUSICVOL\t0.2\n";
     const string Level2Open = Saved + "int\tLVL_UNLOCKED1\t2\n";
 
     static float Velocity(string output, int nth)
@@ -23,7 +23,7 @@ public class LevelTests
         Assert.Contains("Main Camera (0, 5, -10)\n  Camera background=RGBA(0.286, 0.624, 1, 1)", output);
         Assert.Contains("Timer (0, 0, 0)", output);
         Assert.Contains("Text \"60\"", output);
-        Assert.Contains("Text \"0/2\"", output);
+        Assert.Contains("Text \"0/1\"", output);
         Assert.Contains("CarIcon (0, 500, 0)", output);
         Assert.Contains("AimIcon (100, 500, 0)", output);
         Assert.Contains("Main Camera (100, 5, -10)", output);

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The menus of Levels1 and Worlds: level select, daily reward, unlock notices, tutorial, quests.</summary>
 public class MenuTests
 {
-    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tCAR_UNLOCKED\t1\nint\tMAXBOTTLES\t1\nint\tMAXMAXBOTTLES\t4\nint\tCAPS\t10\nfloat\tMUSICVOL\t0.2\n";
+    const string Saved = "int\tCURRCAR\t1\nint\tCURRWORLD\t1\nint\tCAR_UNLOCKED\t1\nint\tMAXBOTTLES\t1\nint\tMAXMAXBOTTLES\t6\nint\tCAPS\t10\nfloat\tMUSICVOL\t0.2\n";
     const string Menu = "click World1; frames 1";
 
     static string DaysAgo(int days, int rewardday)
@@ -17,14 +17,13 @@ public class MenuTests
     public void CratesShowStarsOpenOrLockAndOpenTheLevelBox()
     {
         string output = Game.Run(Menu + "; show Levels; click Levels/Level1; show Canvas; click btn_close; show Canvas/btn_back; "
-            + "click Levels/Level2; show Play; click Play; frames 1; show Canvas/Bottles",
-            saved: Saved + "int\tLVL_UNLOCKED1\t3\nint\tSTAR11_1\t1\nint\tSTAR21_1\t2\n");
+            + "click Levels/Level4; show Play; click Play; frames 1; show Canvas/Bottles",
+            saved: Saved + "int\tLVL_UNLOCKED1\t4\nint\tSTAR11_1\t1\nint\tSTAR21_1\t2\n");
         string[] crates = output.Split("LevelCrate");
         Assert.Contains("Stars (-6, -1, 0)\n      Star1 (-7, -1, 0)", crates[1]);
         Assert.Contains("Star3 off", crates[1]);
-        Assert.Contains("Locked off", crates[3]);
-        Assert.Contains("Stars off", crates[3]);
-        Assert.Contains("Open off", crates[4]);
+        Assert.Contains("Locked off", crates[4]);
+        Assert.Contains("Stars off", crates[4]);
         Assert.DoesNotContain("  btn_back (", output.Split("Canvas (0, 0, 0)")[1]);
         Assert.Contains("Text \"Level 1\"", output);
         Assert.Contains("sprite=gamemodes_0", output);
@@ -39,10 +38,11 @@ public class MenuTests
     public void PlayLoadsTheLevelWithTheMusicOfItsMode()
     {
         string output = Game.Run(Menu + "; click Levels/Level1; click Play; show GameControll; click btn_pause; click btn_menu; frames 1; "
-            + "click Levels/Level4; click Play; frames 1; show GameControll; show Canvas/Bottles", saved: Saved + "int\tLVL_UNLOCKED1\t4\n");
+            + "click Levels/Level4; click Play; frames 1; show GameControll; show Canvas/Bottles",
+            saved: Saved.Replace("CURRCAR\t1", "CURRCAR\t2").Replace("int\tMAXBOTTLES\t1", "int\tMAXBOTTLES\t6") + "int\tLVL_UNLOCKED1\t4\n");
         Assert.Contains("AudioSource clip=FunkZilla volume=0.2", output);
         Assert.Contains("AudioSource clip=Generetic_Mini_Boss volume=0.2", output);
-        Assert.Contains("Text \"0/1\"", output);
+        Assert.Contains("Text \"0/2\"", output);
     }
 
     [Fact]
@@ -53,8 +53,8 @@ public class MenuTests
         Assert.Contains("Button enabled=False\n  Text (0, 0, 0)\n    Text \"Come back tomorrow\"", first);
 
         string next = Game.Run(Menu + "; click btn_reward; show Day3/Amount; click btn_getreward; prefs", saved: DaysAgo(1, 1));
-        Assert.Contains("Text \"9\"", next);
-        Assert.Contains("CAPS = 19\n", next);
+        Assert.Contains("Text \"13\"", next);
+        Assert.Contains("CAPS = 23\n", next);
         Assert.Contains("REWARD_DAY = 2\n", next);
 
         string missed = Game.Run(Menu + "; click btn_reward; click btn_getreward; prefs", saved: DaysAgo(2, 3));
@@ -73,7 +73,7 @@ public class MenuTests
         Assert.Contains("Text \"Open chest\"", output);
         Assert.Contains("Effect (", output);
         int caps = int.Parse(Regex.Match(output, @"CAPS = (\d+)").Groups[1].Value);
-        if (output.Contains("Reward0(Clone)")) Assert.InRange(caps, 10 + 17 + 4, 10 + 17 + 7);
+        if (output.Contains("Reward0(Clone)")) Assert.InRange(caps, 10 + 25 + 6, 10 + 25 + 11);
         else Assert.Contains("CAR_SKINUNLOCKED1 = 1", output);
     }
 
@@ -131,11 +131,11 @@ public class MenuTests
     [Fact]
     public void TheWorldsScreenShowsTheCapsScrollsBetweenItsStopsAndOpensTheLevels()
     {
-        string output = Game.Run("frames 1; show Canvas/Caps; drag -960; show Main Camera; drag -5000; show Main Camera; click World1; frames 1; show Levels/Level1", saved: Saved);
+        string output = Game.Run("frames 1; show Canvas/Caps; drag -960; show Main Camera; drag -5000; show Main Camera; click World1; frames 1; show Levels/Level2", saved: Saved);
         Assert.Contains("Text \"10\"", output);
         Assert.Contains("Main Camera (8.889, 0, -10)", output);
         Assert.Matches(@"Main Camera \((2[0-9]\.[0-9]+), 0, -10\)", output.Split("Main Camera (8.889")[1]);
-        Assert.Contains("LevelCrate", output);
+        Assert.Contains("Open off", output);
     }
 
     [Fact]
