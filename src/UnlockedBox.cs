@@ -55,6 +55,7 @@ public class UnlockedBox : MonoBehaviour {
                     // The counter rises only after the notice is set up, so the next check looks
                     // at the car after it.
                     SaveControll.Carunlocked++;
+                    return;
                 }
             }
         }
@@ -83,6 +84,7 @@ public class UnlockedBox : MonoBehaviour {
                     txt_title.GetComponent<Text>().text = Languages.searchElement("unl_skin");
                     deactivateOtherGUI();
                     SaveControll.Skinunlocked++;
+                    return;
                 }
             }
         }

@@ -110,6 +110,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void ACarAndASkinDueAtOnceComeOneAfterTheOther()
+    {
+        string output = Game.Run(Menu + "; click Levels/Level3; click Play; frames 5; hit Wheel1 FlyingBottle1; hit Bottle Crate0; hit Car AimTrigger; "
+            + "click btn_gameover; frames 1; show UnlockTitle; show CarImage; click btn_unlockclose; frames 1; show UnlockTitle; show CarImage",
+            saved: Saved + "int\tLVL_UNLOCKED1\t3\nint\tSTARS\t2\nint\tCAR_LVL1\t6\n");
+        string[] notices = output.Split("UnlockTitle (0, 0, 0)");
+        Assert.Contains("Text \"New car unlocked!\"", notices[1]);
+        Assert.DoesNotContain("Car1(Clone)", notices[1]);
+        Assert.Contains("Text \"New skin unlocked!\"", notices[2]);
+        Assert.Contains("Car1(Clone) (0, 0, 0)\n", notices[2].Split("Car2(Clone)")[1]);
+    }
+
+    [Fact]
     public void TheTutorialShowsUntilClosedOnceAndHelpReopensIt()
     {
         string path = Path.GetTempFileName();
