@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using static Make;
 
 static class Make
 {
@@ -64,12 +65,11 @@ static class Assets
 {
     static readonly int[] CarBottles = { 1, 6, 8 };
 
-    static Sprite[] Art(string path, int count)
+    static void Art(string path, int count)
     {
         Sprite[] sprites = new Sprite[count];
         for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = path.Substring(path.LastIndexOf('/') + 1) + (count > 1 ? "_" + i : "") };
         Resources.Register(path, sprites);
-        return sprites;
     }
 
     public static void Register()
@@ -90,55 +90,55 @@ static class Assets
         Art("Sprites/Worlds/world1", 1);
         Art("Sprites/Worlds/world2", 1);
 
-        Resources.Register("Prefabs/Extras/Sound", Make.Obj("Sound", null, 0, 0, typeof(AudioSource), typeof(SoundClip)));
-        Resources.Register("Prefabs/Particles/Ground_Coll", Make.Obj("Ground_Coll", null, 0, 0));
-        GameObject bottle = Make.Obj("Bottle", null, 0, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Beerbottle));
+        Resources.Register("Prefabs/Extras/Sound", Obj("Sound", null, 0, 0, typeof(AudioSource), typeof(SoundClip)));
+        Resources.Register("Prefabs/Particles/Ground_Coll", Obj("Ground_Coll", null, 0, 0));
+        GameObject bottle = Obj("Bottle", null, 0, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Beerbottle));
         bottle.tag = "Bottle";
-        Make.Obj("Marker", bottle, 0, 0, typeof(SpriteRenderer));
+        Obj("Marker", bottle, 0, 0, typeof(SpriteRenderer));
         Resources.Register("Prefabs/Spawning/Bottle", bottle);
-        GameObject breakbottle = Make.Obj("BreakBottle", null, 0, 0);
+        GameObject breakbottle = Obj("BreakBottle", null, 0, 0);
         for (int i = 1; i <= 2; i++)
-            Make.Obj("Piece" + i, breakbottle, i - 1.5f, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Beerbottle)).GetComponent<Beerbottle>().bottlechild = true;
+            Obj("Piece" + i, breakbottle, i - 1.5f, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Beerbottle)).GetComponent<Beerbottle>().bottlechild = true;
         Resources.Register("Prefabs/Spawning/BreakBottle", breakbottle);
-        GameObject stone = Make.Obj("Stone", null, 0, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Stone));
-        Make.Obj("Marker", stone, 0, 0, typeof(SpriteRenderer));
+        GameObject stone = Obj("Stone", null, 0, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Stone));
+        Obj("Marker", stone, 0, 0, typeof(SpriteRenderer));
         Resources.Register("Prefabs/Spawning/Stone", stone);
-        GameObject breakstone = Make.Obj("BreakStone", null, 0, 0);
+        GameObject breakstone = Obj("BreakStone", null, 0, 0);
         for (int i = 1; i <= 2; i++)
-            Make.Obj("Fragment" + i, breakstone, i - 1.5f, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Stone)).GetComponent<Stone>().stonechild = true;
+            Obj("Fragment" + i, breakstone, i - 1.5f, 0, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Stone)).GetComponent<Stone>().stonechild = true;
         Resources.Register("Prefabs/Spawning/BreakStone", breakstone);
 
-        GameObject shield = Make.Ui("CarShield", null);
-        Make.WithText(Make.Btn("btn_choose", shield, null));
-        Make.WithText(Make.Ui("Lock", shield));
-        Make.Off(Make.Btn("btn_chosen", shield, null));
+        GameObject shield = Ui("CarShield", null);
+        WithText(Btn("btn_choose", shield, null));
+        WithText(Ui("Lock", shield));
+        Off(Btn("btn_chosen", shield, null));
         Resources.Register("Prefabs/UI/Cars/CarShield", shield);
-        GameObject skinbox = Make.Ui("SkinBox", null);
-        Make.Ui("Lock", skinbox, typeof(Image));
+        GameObject skinbox = Ui("SkinBox", null);
+        Ui("Lock", skinbox, typeof(Image));
         Resources.Register("Prefabs/UI/Cars/SkinBox", skinbox);
-        Resources.Register("Prefabs/UI/Rewards/Reward0", Make.WithText(Make.Ui("Reward0", null)));
+        Resources.Register("Prefabs/UI/Rewards/Reward0", WithText(Ui("Reward0", null)));
 
         for (int n = 1; n <= 4; n++) Resources.Register("Prefabs/Levels/World1/Level" + n, Level(n));
-        GameObject infinite = Make.Obj("Infinite_World1", null, 0, 0);
-        for (int i = 0; i < 3; i++) Make.Obj("Ground" + (i + 1), infinite, i * 50, -2, typeof(BoxCollider2D)).tag = "Ground";
+        GameObject infinite = Obj("Infinite_World1", null, 0, 0);
+        for (int i = 0; i < 3; i++) Obj("Ground" + (i + 1), infinite, i * 50, -2, typeof(BoxCollider2D)).tag = "Ground";
         Resources.Register("Prefabs/Levels/Infinite/Infinite_World1", infinite);
     }
 
     // The game car: child 0 "Car" is the Player with body, wheels, crate and bottles.
     static GameObject GameCar(int n)
     {
-        GameObject root = Make.Obj("Car" + n, null, 0, 0);
-        GameObject car = Make.Obj("Car", root, 0, 0, typeof(Rigidbody2D), typeof(BoxCollider2D));
+        GameObject root = Obj("Car" + n, null, 0, 0);
+        GameObject car = Obj("Car", root, 0, 0, typeof(Rigidbody2D), typeof(BoxCollider2D));
         car.tag = "Player";
-        GameObject body = Make.Obj("Body", car, 0, 0, typeof(SpriteRenderer));
-        GameObject wheels = Make.Obj("Wheels", car, 0, 0);
-        GameObject wheel1 = Make.Obj("Wheel1", wheels, -1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(CarWheel));
-        GameObject wheel2 = Make.Obj("Wheel2", wheels, 1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(CarWheel));
-        GameObject crates = Make.Obj("Crates", car, 0, 1);
-        GameObject crate = Make.Trigger("Crate0", crates, 0, 0, "Crate");
+        GameObject body = Obj("Body", car, 0, 0, typeof(SpriteRenderer));
+        GameObject wheels = Obj("Wheels", car, 0, 0);
+        GameObject wheel1 = Obj("Wheel1", wheels, -1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(CarWheel));
+        GameObject wheel2 = Obj("Wheel2", wheels, 1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(CarWheel));
+        GameObject crates = Obj("Crates", car, 0, 1);
+        GameObject crate = Trigger("Crate0", crates, 0, 0, "Crate");
         for (int i = 0; i < CarBottles[n - 1]; i++)
-            Make.Obj("Bottle", crate, i * 0.3f - 1, 0.5f, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Beerbottle)).tag = "Bottle";
-        GameObject arrow = Make.Obj("Arrow", car, 0, 3);
+            Obj("Bottle", crate, i * 0.3f - 1, 0.5f, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(SpriteRenderer), typeof(Beerbottle)).tag = "Bottle";
+        GameObject arrow = Obj("Arrow", car, 0, 3);
 
         CarControll control = car.AddComponent<CarControll>();
         control.wheels = wheels;
@@ -178,16 +178,16 @@ static class Assets
     // The garage and menu picture of a car, drawn with Images.
     static GameObject UiCar(int n)
     {
-        GameObject root = Make.Ui("Car" + n, null);
-        GameObject wheels = Make.Ui("Wheels", root);
-        GameObject crates = Make.Ui("Crates", root);
-        GameObject crate = Make.Ui("Crate0", crates);
-        for (int i = 0; i < CarBottles[n - 1]; i++) Make.Ui("Bottle", crate, typeof(Image));
+        GameObject root = Ui("Car" + n, null);
+        GameObject wheels = Ui("Wheels", root);
+        GameObject crates = Ui("Crates", root);
+        GameObject crate = Ui("Crate0", crates);
+        for (int i = 0; i < CarBottles[n - 1]; i++) Ui("Bottle", crate, typeof(Image));
         CarSkin skin = root.AddComponent<CarSkin>();
-        skin.mainpart = Make.Ui("Body", root, typeof(Image));
+        skin.mainpart = Ui("Body", root, typeof(Image));
         skin.wheels = wheels;
-        Make.Ui("Wheel1", wheels, typeof(Image));
-        Make.Ui("Wheel2", wheels, typeof(Image));
+        Ui("Wheel1", wheels, typeof(Image));
+        Ui("Wheel2", wheels, typeof(Image));
         skin.crates = crates;
         skin.showcrates = true;
         skin.carskinnr = 3;
@@ -195,49 +195,49 @@ static class Assets
         return root;
     }
 
-    static GameObject[] SpawnPoints(GameObject parent, float x)
+    static GameObject[] SpawnPoints(GameObject parent)
     {
-        return new[] { Make.Obj("Spawn1", parent, x - 5, 15), Make.Obj("Spawn2", parent, x + 5, 15) };
+        return new[] { Obj("Spawn1", parent, -5, 15), Obj("Spawn2", parent, 5, 15) };
     }
 
     static void FlyingBottle(GameObject level, int nr, float x)
     {
-        Make.Trigger("FlyingBottle" + nr, level, x, 1, "Untagged", typeof(SpriteRenderer), typeof(FlyingBottle));
+        Trigger("FlyingBottle" + nr, level, x, 1, "Untagged", typeof(SpriteRenderer), typeof(FlyingBottle));
     }
 
     // Level n of world 1: start, camera stops, ground and goal, then the objects of that level.
     static GameObject Level(int n)
     {
-        GameObject level = Make.Obj("Level" + n, null, 0, 0);
+        GameObject level = Obj("Level" + n, null, 0, 0);
         level.tag = "Level";
         LevelInfo info = level.AddComponent<LevelInfo>();
-        info.start = Make.Obj("StartPos", level, 0, 2);
-        Make.Obj("CamStop1", level, -15, 0);
-        info.camstop = Make.Obj("CamStop2", level, 200, 0);
-        Make.Obj("Ground", level, 100, -2, typeof(BoxCollider2D)).tag = "Ground";
-        GameObject goal = Make.Trigger("Goal", level, 150, 0, "Aim");
-        GameObject trigger = Make.Trigger("AimTrigger", goal, 0, 0, "Untagged");
-        trigger.AddComponent<Aim>().colliderbox = Make.Obj("Wall", trigger, 1, 0, typeof(BoxCollider2D));
+        info.start = Obj("StartPos", level, 0, 2);
+        Obj("CamStop1", level, -15, 0);
+        info.camstop = Obj("CamStop2", level, 200, 0);
+        Obj("Ground", level, 100, -2, typeof(BoxCollider2D)).tag = "Ground";
+        GameObject goal = Trigger("Goal", level, 150, 0, "Aim");
+        GameObject trigger = Trigger("AimTrigger", goal, 0, 0, "Untagged");
+        trigger.AddComponent<Aim>().colliderbox = Obj("Wall", trigger, 1, 0, typeof(BoxCollider2D));
         switch (n)
         {
             case 1:
                 FlyingBottle(level, 1, 20);
-                GameObject spawner = Make.Obj("SpawnBottles", level, 40, 0);
+                GameObject spawner = Obj("SpawnBottles", level, 40, 0);
                 SpawnBottles bottles = spawner.AddComponent<SpawnBottles>();
-                GameObject[] points = SpawnPoints(spawner, 0);
+                GameObject[] points = SpawnPoints(spawner);
                 bottles.spawnpoint1 = points[0];
                 bottles.spawnpoint2 = points[1];
                 bottles.mintime = 3;
                 bottles.maxtime = 5;
-                Make.Obj("Cloud1", level, 10, 8, typeof(SpriteRenderer), typeof(Cloud));
-                Make.Obj("Cloud2", level, 60, 9, typeof(SpriteRenderer), typeof(Cloud));
-                Make.Trigger("Pit", level, 80, -10, "GameOver");
+                Obj("Cloud1", level, 10, 8, typeof(SpriteRenderer), typeof(Cloud));
+                Obj("Cloud2", level, 60, 9, typeof(SpriteRenderer), typeof(Cloud));
+                Trigger("Pit", level, 80, -10, "GameOver");
                 break;
             case 2:
-                GameObject zone = Make.Trigger("Stonezone", level, 60, 0, "Untagged");
-                for (int i = 1; i <= 2; i++) Make.Off(Make.Obj("Warning", Make.Obj("Sign" + i, zone, i * 2 - 3, 2, typeof(SpriteRenderer)), 0, 1, typeof(SpriteRenderer)));
+                GameObject zone = Trigger("Stonezone", level, 60, 0, "Untagged");
+                for (int i = 1; i <= 2; i++) Off(Obj("Warning", Obj("Sign" + i, zone, i * 2 - 3, 2, typeof(SpriteRenderer)), 0, 1, typeof(SpriteRenderer)));
                 Spawning stones = zone.AddComponent<Spawning>();
-                points = SpawnPoints(zone, 0);
+                points = SpawnPoints(zone);
                 stones.spawnpoint1 = points[0];
                 stones.spawnpoint2 = points[1];
                 stones.selectedobj = 1;
@@ -245,44 +245,44 @@ static class Assets
                 stones.maxtime = 2;
                 Stonezone stonezone = zone.AddComponent<Stonezone>();
                 stonezone.time = 5;
-                stonezone.shield1 = Make.Obj("Shield1", level, 55, 0, typeof(SpriteRenderer));
-                stonezone.shield2 = Make.Obj("Shield2", level, 65, 0, typeof(SpriteRenderer));
-                SpawnStones spawnstones = Make.Obj("SpawnStones", level, 100, 0).AddComponent<SpawnStones>();
-                points = SpawnPoints(spawnstones.gameObject, 0);
+                stonezone.shield1 = Obj("Shield1", level, 55, 0, typeof(SpriteRenderer));
+                stonezone.shield2 = Obj("Shield2", level, 65, 0, typeof(SpriteRenderer));
+                SpawnStones spawnstones = Obj("SpawnStones", level, 100, 0).AddComponent<SpawnStones>();
+                points = SpawnPoints(spawnstones.gameObject);
                 spawnstones.spawnpoint1 = points[0];
                 spawnstones.spawnpoint2 = points[1];
                 spawnstones.mintime = 4;
                 spawnstones.maxtime = 6;
-                GameObject ice = Make.Obj("BreakableIce", level, 30, -1, typeof(SpriteRenderer), typeof(BoxCollider2D));
+                GameObject ice = Obj("BreakableIce", level, 30, -1, typeof(SpriteRenderer), typeof(BoxCollider2D));
                 ice.AddComponent<BreakableIce>().time = 1;
-                Make.Off(Make.Obj("Broken", ice, 0, 0, typeof(SpriteRenderer)));
-                GameObject block = Make.Obj("MovingBlock", level, 120, 0, typeof(SpriteRenderer), typeof(BoxCollider2D));
+                Off(Obj("Broken", ice, 0, 0, typeof(SpriteRenderer)));
+                GameObject block = Obj("MovingBlock", level, 120, 0, typeof(SpriteRenderer), typeof(BoxCollider2D));
                 MovingBlock moving = block.AddComponent<MovingBlock>();
                 moving.horizontal = true;
                 moving.moveSpeed = 0.05f;
-                Make.Obj("Stop1", block, -2, 0);
-                Make.Obj("Stop2", block, 2, 0);
+                Obj("Stop1", block, -2, 0);
+                Obj("Stop2", block, 2, 0);
                 FlyingBottle(level, 1, 20);
                 FlyingBottle(level, 2, 40);
                 break;
             case 3:
                 info.snowing = true;
-                GameObject bottlezone = Make.Obj("BottleZone", level, 40, 0);
+                GameObject bottlezone = Obj("BottleZone", level, 40, 0);
                 Spawning beer = bottlezone.AddComponent<Spawning>();
-                points = SpawnPoints(bottlezone, 0);
+                points = SpawnPoints(bottlezone);
                 beer.spawnpoint1 = points[0];
                 beer.spawnpoint2 = points[1];
                 beer.mintime = 2;
                 beer.maxtime = 4;
-                Make.Trigger("Brewery", level, 10, 0, "Untagged", typeof(Brewery));
-                Make.Trigger("Spikes", level, 70, -1, "Danger");
+                Trigger("Brewery", level, 10, 0, "Untagged", typeof(Brewery));
+                Trigger("Spikes", level, 70, -1, "Danger");
                 FlyingBottle(level, 1, 20);
                 break;
             case 4:
-                GameObject enemy = Make.Obj("EnemyCar", level, -3, 1, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
+                GameObject enemy = Obj("EnemyCar", level, -3, 1, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
                 EnemyCar rival = enemy.AddComponent<EnemyCar>();
-                rival.wheel1 = Make.Obj("EnemyWheel1", enemy, -1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(EnemyWheel));
-                rival.wheel2 = Make.Obj("EnemyWheel2", enemy, 1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(EnemyWheel));
+                rival.wheel1 = Obj("EnemyWheel1", enemy, -1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(EnemyWheel));
+                rival.wheel2 = Obj("EnemyWheel2", enemy, 1, -1, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(EnemyWheel));
                 rival.movespeed = 30;
                 rival.rotatespeed = 2;
                 rival.maxspeed = 8;

@@ -124,8 +124,9 @@ static class Program
         return all.Count > 0 ? all : new[] { Find(name) };
     }
 
-    // Presses on the object for one frame, releases on it, then one frame. An object behind a UI
-    // target gets the release too, as Unity's physics raycasts pass through UI.
+    // Presses on the object for one frame, releases on it, then one frame. A Button whose own Image
+    // is off takes no click, as Unity's pointer reaches a Button only through its graphic. An object
+    // behind a UI target gets the release too, as Unity's physics raycasts pass through UI.
     static void Click(GameObject target, GameObject behind)
     {
         Button button = target.GetComponent<Button>();
@@ -135,7 +136,7 @@ static class Program
         Input.mouseHeld = Input.mouseDown = false;
         if (button != null)
         {
-            if (button.enabled) button.onClick.Invoke();
+            if (button.enabled && target.GetComponent<Image>()?.enabled != false) button.onClick.Invoke();
         }
         else Runtime.Message(target, "OnMouseUpAsButton");
         if (behind != null) Runtime.Message(behind, "OnMouseUpAsButton");
@@ -170,7 +171,7 @@ static class Program
             case WheelJoint2D j: return " useMotor=" + j.useMotor + " motorSpeed=" + Value(j.motor.motorSpeed);
             case UnityEngine.Camera cam: return " background=" + cam.backgroundColor;
             case MonoBehaviour m:
-                return string.Concat(m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
+                return (m.enabled ? "" : " off") + string.Concat(m.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)
                     .Where(f => f.DeclaringType.Assembly != typeof(Component).Assembly)
                     .Select(f => " " + f.Name + "=" + Value(f.GetValue(m))));
             default: return null;

@@ -23,9 +23,9 @@ static class Scenes
         }
     }
 
-    static GameObject Camera(params Type[] types)
+    static GameObject Camera()
     {
-        GameObject cam = Obj("Main Camera", null, 0, 0, types);
+        GameObject cam = Obj("Main Camera", null, 0, 0, typeof(UnityEngine.Camera));
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
         return cam;
@@ -47,14 +47,14 @@ static class Scenes
 
     static void Worlds()
     {
-        CarChoose choose = Camera(typeof(UnityEngine.Camera)).AddComponent<CarChoose>();
+        CarChoose choose = Camera().AddComponent<CarChoose>();
         GameObject canvas = Ui("Canvas", null);
         choose.star = Boxed("Stars", canvas);
         Obj("Cars", null, 0, 0);
         Obj("CamStop1", null, -10, 0);
         Obj("CamStop2", null, 30, 0);
         canvas.AddComponent<CanvasWorlds>().txt_caps = Label("Caps", canvas).gameObject;
-        Btn("World1", canvas, () => SceneManager.LoadScene("Levels1"));
+        Btn("World1", canvas, choose.goToMenu);
         GameObject background = Obj("Background", null, 0, 0);
         FreeParallaxDemo demo = background.AddComponent<FreeParallaxDemo>();
         demo.parallax = background.AddComponent<FreeParallax>();
@@ -65,7 +65,7 @@ static class Scenes
 
     static void Levels()
     {
-        Camera(typeof(UnityEngine.Camera));
+        Camera();
         GameObject levels = Obj("Levels", null, 0, 0);
         float[] times = { -1, 60, -1, -1 };
         for (int n = 1; n <= 4; n++)
@@ -186,7 +186,7 @@ static class Scenes
 
     static void PlayRoom()
     {
-        GameObject cam = Camera(typeof(UnityEngine.Camera));
+        GameObject cam = Camera();
         cam.AddComponent<LevelControll>().snow = Off(Obj("Snow", cam, 0, 0));
         cam.AddComponent<CamControll>();
         Obj("BG_Sky", null, 0, 0, typeof(SpriteRenderer), typeof(BG_Sky));
@@ -234,8 +234,7 @@ static class Scenes
 
     static void Garage()
     {
-        CarChoose choose = Obj("Main Camera", null, 1, 0, typeof(UnityEngine.Camera)).AddComponent<CarChoose>();
-        choose.gameObject.tag = "MainCamera";
+        CarChoose choose = Camera().AddComponent<CarChoose>();
         choose.transform.position = new Vector3(1, 0, -10);
         GameObject cars = Obj("Cars", null, 0, 0);
         for (int n = 1; n <= 3; n++)
@@ -271,7 +270,7 @@ static class Scenes
 
     static void Endless()
     {
-        GameObject cam = Camera(typeof(UnityEngine.Camera));
+        GameObject cam = Camera();
         cam.AddComponent<LevelControll>().snow = Off(Obj("Snow", cam, 0, 0));
         cam.AddComponent<InfiniteTerrainCamera>().enabled = false;
         Obj("StartPos", null, 0, 2);

@@ -8,14 +8,14 @@ public class EndlessTests
     const string Endless = "click World1; frames 1; click btn_endless; frames 2";
 
     [Fact]
-    public void TheRunFollowsTheCarAndShowsTheFarthestDistanceBottlesAndRecord()
+    public void TheRunSwitchesOnTheFollowingCameraAndShowsTheFarthestDistanceBottlesAndRecord()
     {
         string output = Game.Run(Endless + "; show Infinite_World1(Clone); show Crate0; hit Bottle Crate0; hit Wheel1 Ground1; frames 1; show Crate0; "
             + "move Car 30 2; frames 2; show Main Camera; move Car 10 2; frames 2; show Canvas", saved: Saved);
         Assert.Contains("Ground3 (100, -2, 0)", output);
         Assert.Equal(1, output.Split("kinematic=True").Length - 1);
         Assert.Equal(1, output.Split("kinematic=False").Length - 1);
-        Assert.Contains("Main Camera (30, 0, -10)", output);
+        Assert.Contains("  InfiniteTerrainCamera\n", output);
         Assert.Contains("Distance (0, 0, 0)\n    Text (0, 0, 0)\n      Text \"30 m\"", output);
         Assert.Contains("BottleCount (0, 0, 0)\n    Text (0, 0, 0)\n      Text \"1\"", output);
         Assert.Contains("Record (0, 0, 0)\n    Text (0, 0, 0)\n      Text \"12 m\"", output);

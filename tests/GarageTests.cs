@@ -12,7 +12,7 @@ public class GarageTests
     [Fact]
     public void ChoosingAnEarnedCarMarksItAndStoresItsSkinAndBottles()
     {
-        string output = Game.Run(Garage + "; show Cars; click Cars/Car2/CarShield(Clone)/btn_choose; show Cars/Car1/CarShield(Clone); "
+        string output = Game.Run(Garage + "; show Cars; click Cars/Car3/CarShield(Clone)/btn_choose; click Cars/Car2/CarShield(Clone)/btn_choose; show Cars/Car1/CarShield(Clone); "
             + "show Cars/Car2/CarShield(Clone); prefs; click btn_back; frames 1; show Levels/Level1", saved: Saved + "int\tCAR_SKIN2\t2\n");
         Assert.Contains("Text \"3/6\"", output);
         Assert.Matches(@"Car3\(Clone\) \(20, 0, 0\)(\n.*)*\n +Body \(20, 0, 0\)\n +Image sprite=Car3_0_0 color=RGBA\(0, 0, 0, 1\)", output);
@@ -23,6 +23,8 @@ public class GarageTests
         Assert.Contains("CURRCAR = 2\n", output);
         Assert.Contains("CAR_SKIN2 = 2\n", output);
         Assert.Contains("MAXBOTTLES = 6\n", output);
+        // Car 3 needs 6 stars, so its choose button takes no click; choosing it would make the best 8.
+        Assert.Contains("MAXMAXBOTTLES = 6\n", output);
         Assert.Contains("LevelCrate", output);
     }
 

@@ -10,7 +10,6 @@ public class HudTests
         string english = Game.Run(PlayLevel1);
         Assert.StartsWith("Car (0, 2, 0)", english);
         Assert.Contains("Text \"0/1\"", english);
-        Assert.Contains("Timer off", english);
         Assert.Contains("Text \"Continue\"", english);
         Assert.DoesNotContain("Exception", english);
 

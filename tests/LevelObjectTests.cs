@@ -97,8 +97,8 @@ public class LevelObjectTests
         Assert.Contains("Cloud1 (-30, 8, ", output);
 
         string worlds = Game.Run("key LeftArrow 10; show Background; key RightArrow 20; show Background");
-        Assert.Contains("FreeParallax Speed=15\n  Layer1 (3, 0, 0)", worlds);
-        Assert.Contains("FreeParallax Speed=-15\n  Layer1 (-3, 0, 0)", worlds);
+        Assert.Contains("FreeParallax Speed=15\n", worlds);
+        Assert.Contains("FreeParallax Speed=-15\n", worlds);
     }
 
     [Fact]

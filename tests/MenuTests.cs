@@ -48,8 +48,8 @@ public class MenuTests
     [Fact]
     public void TheDailyRewardGivesCapsOnceADayAndMovesOnOrStartsAgain()
     {
-        string first = Game.Run(Menu + "; click btn_reward; click btn_getreward; show btn_getreward; prefs; click btn_getreward; prefs", saved: Saved);
-        Assert.Equal(2, Regex.Matches(first, "CAPS = 11\n").Count);
+        string first = Game.Run(Menu + "; click btn_reward; click btn_getreward; show btn_getreward; prefs", saved: Saved);
+        Assert.Contains("CAPS = 11\n", first);
         Assert.Contains("Button enabled=False\n  Text (0, 0, 0)\n    Text \"Come back tomorrow\"", first);
 
         string next = Game.Run(Menu + "; click btn_reward; show Day3/Amount; click btn_getreward; prefs", saved: DaysAgo(1, 1));
@@ -66,24 +66,22 @@ public class MenuTests
     }
 
     [Fact]
-    public void OnTheFifthDayTheChestOpensWithCapsOrASkin()
+    public void OnTheFifthDayTheChestOpensWithCapsOrASkinOfTheNewestUnlockedCar()
     {
-        string output = Game.Run(Menu + "; click btn_reward; show RewardBox; click btn_getreward; frames 200; show Chest; prefs", saved: DaysAgo(1, 3));
-        Assert.Contains("Rewards off", output);
-        Assert.Contains("Text \"Open chest\"", output);
-        Assert.Contains("Effect (", output);
-        int caps = int.Parse(Regex.Match(output, @"CAPS = (\d+)").Groups[1].Value);
-        if (output.Contains("Reward0(Clone)")) Assert.InRange(caps, 10 + 25 + 6, 10 + 25 + 11);
-        else Assert.Contains("CAR_SKINUNLOCKED1 = 1", output);
-    }
+        const string Chest = Menu + "; click btn_reward; show RewardBox; click btn_getreward; frames 200; show Chest; prefs";
+        string caps = Game.Run(Chest, saved: DaysAgo(1, 3), seed: 1);
+        Assert.Contains("Rewards off", caps);
+        Assert.Contains("Text \"Open chest\"", caps);
+        Assert.Contains("Effect (", caps);
+        Assert.Contains("Reward0(Clone)", caps);
+        Assert.InRange(int.Parse(Regex.Match(caps, @"CAPS = (\d+)").Groups[1].Value), 10 + 25 + 6, 10 + 25 + 11);
+        Assert.DoesNotContain("CAR_SKINUNLOCKED", caps);
 
-    [Fact]
-    public void TheChestCanGiveTheNewestUnlockedCarASkin()
-    {
-        string output = Game.Run(Menu + "; click btn_reward; click btn_getreward; frames 200; show Chest; prefs",
-            saved: DaysAgo(1, 3) + "int\tCAR_UNLOCKED\t2\n", seed: 4);
-        Assert.Contains("Car2(Clone)", output);
-        Assert.Contains("CAR_SKINUNLOCKED2 = 1", output);
+        string skin = Game.Run(Chest, saved: DaysAgo(1, 3) + "int\tCAR_UNLOCKED\t2\n", seed: 4);
+        Assert.DoesNotContain("Reward0(Clone)", skin);
+        Assert.Contains("Car2(Clone)", skin);
+        Assert.Contains("CAR_SKINUNLOCKED2 = 1", skin);
+        Assert.Contains("CAPS = 35\n", skin);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for Unity (not Unity's code): objects, components, the hierarchy and the frame loop
-// that src/ relies on, as ../../README.md describes. No renderer and no physics simulation.
+// that src/ relies on, as ../shared/design.md describes. No renderer and no physics simulation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -117,7 +117,7 @@ namespace UnityEngine
     {
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
-        public override string name { get { return go.name; } set { go.name = value; } }
+        public override string name { get { return go.name; } }
         public Transform transform { get { return go.transform; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
