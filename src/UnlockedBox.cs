@@ -129,6 +129,10 @@ public class UnlockedBox : MonoBehaviour {
     {
         unlockedbox.gameObject.SetActive(false);
         carimage.GetComponent<Image>().enabled = false;
+        for (int i = 0; i < carimage.transform.childCount; i++)
+        {
+            Destroy(carimage.transform.GetChild(i).gameObject);
+        }
 
         backbutton.gameObject.SetActive(true);
         carchoosebutton.gameObject.SetActive(true);

@@ -87,7 +87,7 @@ public class MenuTests
     [Fact]
     public void UnlockNoticesComeOneAtATimeForCarsSkinsAndWorlds()
     {
-        string cars = Game.Run(Menu + "; show Canvas/UnlockedBox; click btn_unlockclose; frames 1; show UnlockTitle; click btn_unlockclose; frames 1; show Canvas/UnlockedBox; prefs",
+        string cars = Game.Run(Menu + "; show Canvas/UnlockedBox; click btn_unlockclose; frames 1; show CarImage; click btn_unlockclose; frames 1; show Canvas/UnlockedBox; prefs",
             saved: Saved + "int\tSTARS\t6\nint\tCAR_UNLOCKED\t1\n");
         Assert.Contains("Car2(Clone)", cars);
         Assert.Contains("Text \"New car unlocked!\"", cars);
@@ -117,7 +117,8 @@ public class MenuTests
         Assert.Contains("Text \"New car unlocked!\"", notices[1]);
         Assert.DoesNotContain("Car1(Clone)", notices[1]);
         Assert.Contains("Text \"New skin unlocked!\"", notices[2]);
-        Assert.Contains("Car1(Clone) (0, 0, 0)\n", notices[2].Split("Car2(Clone)")[1]);
+        Assert.Contains("Car1(Clone) (0, 0, 0)\n", notices[2]);
+        Assert.DoesNotContain("Car2(Clone)", notices[2]);
     }
 
     [Fact]
