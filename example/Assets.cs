@@ -78,8 +78,11 @@ static class Assets
             Resources.Register("Sounds/" + clip, new AudioClip { name = clip });
         for (int n = 1; n <= 3; n++)
         {
-            Art("Sprites/GUI/Cars/Car" + n + "_0", 1);
-            for (int k = 0; k < 3; k++) Art("Sprites/Game/Cars/Car" + n + "_" + k, 2);
+            for (int k = 0; k < 3; k++)
+            {
+                Art("Sprites/GUI/Cars/Car" + n + "_" + k, 1);
+                Art("Sprites/Game/Cars/Car" + n + "_" + k, 2);
+            }
             Resources.Register("Prefabs/Game/Cars/Car" + n, GameCar(n));
             Resources.Register("Prefabs/UI/Cars/Car" + n, UiCar(n));
         }

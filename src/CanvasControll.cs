@@ -136,8 +136,9 @@ public class CanvasControll : MonoBehaviour {
     public void pauseBoxActive(bool value){
         btn_pause.gameObject.SetActive(!value);
         pausebox.gameObject.SetActive(value);
-        // Restart is hidden while paused because the pause box has its own restart entry.
-        btn_restart.gameObject.SetActive(!value);
+        // Restart is hidden while paused because the pause box has its own restart entry, and stays
+        // hidden once the bottle aim was reached; Update brings it back when bottles are lost.
+        btn_restart.gameObject.SetActive(!value && !alreadyhadbottles);
 
         if(value) {
             // timeScale 0 freezes physics and scaled timers until the box is closed again.

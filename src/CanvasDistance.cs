@@ -35,7 +35,7 @@ public class CanvasDistance : MonoBehaviour
 
         int currcar = SaveControll.Currcar;
         int currskin = SaveControll.Currskin;
-        Sprite car_image = (Sprite) Resources.Load("Sprites/GUI/Cars/Car" + currcar + "_0",
+        Sprite car_image = (Sprite) Resources.Load("Sprites/GUI/Cars/Car" + currcar + "_" + currskin,
             typeof(Sprite));
 
         carimage.GetComponent<Image>().sprite = car_image;

@@ -101,6 +101,7 @@ public class DailyReward : MonoBehaviour {
                 chest.gameObject.SetActive(true);
                 button.transform.GetChild(0).GetComponent<Text>().text = Languages.searchElement("gift_btn_chest");
                 button.transform.GetComponent<Button>().enabled = true;
+                button.transform.GetComponent<Image>().enabled = true;
                 
             } else {
                 rewards.gameObject.SetActive(true);

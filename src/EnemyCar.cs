@@ -37,9 +37,9 @@ public class EnemyCar : MonoBehaviour {
         if (Time.timeScale > 0)
         {
             
-            // rotation.z is the quaternion component, which stays between -1 and 1, so the ±30
-            // tests never pass and movespeed is always reset to startmovespeed.
-            if (this.transform.rotation.z > 30)
+            // rotation.z is the quaternion component, the sine of half the angle, so ±0.26 is a tilt
+            // of about 30 degrees. movespeed is reset to startmovespeed only once the car is level.
+            if (this.transform.rotation.z > 0.26f)
             {
                 if (rigid.velocity.magnitude > startmovespeed)
                 {
@@ -47,12 +47,12 @@ public class EnemyCar : MonoBehaviour {
                 }
             }
 
-            if (this.transform.rotation.z <= 30 && movespeed < startmovespeed)
+            if (this.transform.rotation.z <= 0.26f && this.transform.rotation.z >= -0.26f && movespeed < startmovespeed)
             {
                 movespeed = startmovespeed;
             }
 
-            if (this.transform.rotation.z < -30)
+            if (this.transform.rotation.z < -0.26f)
             {
                 if (rigid.velocity.magnitude > startmovespeed)
                 {
@@ -60,7 +60,7 @@ public class EnemyCar : MonoBehaviour {
                 }
             }
 
-            if (this.transform.rotation.z >= -30 && movespeed < startmovespeed)
+            if (this.transform.rotation.z >= -0.26f && this.transform.rotation.z <= 0.26f && movespeed < startmovespeed)
             {
                 movespeed = startmovespeed;
             }

@@ -199,6 +199,9 @@ public class Powerups : MonoBehaviour {
 				}
 				break;
 			}
+			// As in Start, a power-up whose last charge is used up loses its button.
+			int[] owned = { SaveControll.Powerup_fill, SaveControll.Powerup_freeze, SaveControll.Powerup_boost };
+			transform.GetChild (activepowerup).gameObject.SetActive (owned [activepowerup] > 0);
 			activepowerup = -1;
 			starttime = 0;
 		}

@@ -452,6 +452,9 @@ public class SaveControll : MonoBehaviour {
             created = true;
         }
 
+        // Lvlunlocked builds its key with the cached currworld field, so the saved world is read
+        // first.
+        currworld = Currworld;
         if (Lvlunlocked <= 0) {
             Lvlunlocked = 1;
         }

@@ -90,7 +90,7 @@ public class UnlockedBox : MonoBehaviour {
         }
 
         //check new Worlds
-        if(SaveControll.Stars == 50 && SaveControll.Worldunlocked == 0)
+        if(SaveControll.Stars >= 50 && SaveControll.Worldunlocked == 0)
         {
             SaveControll.Worldunlocked++;
             unlockedbox.gameObject.SetActive(true);
@@ -101,7 +101,7 @@ public class UnlockedBox : MonoBehaviour {
             deactivateOtherGUI();
         }
 
-        if (SaveControll.Stars == 100 && SaveControll.Worldunlocked == 1)
+        if (SaveControll.Stars >= 100 && SaveControll.Worldunlocked == 1)
         {
             SaveControll.Worldunlocked++;
             unlockedbox.gameObject.SetActive(true);

@@ -78,10 +78,11 @@ public class LevelObjectTests
     public void TheRivalDrivesRightsItselfShowsItsDistanceAndCanWin()
     {
         string output = Play(4, "hit EnemyWheel1 Ground; frames 10; show EnemyWheel1; move EnemyCar -3 1 9 0; frames 5; show EnemyWheel1; "
-            + "part EnemyWheel1 Ground; move EnemyCar -3 1 0 0 60; frames 50; show EnemyCar; move EnemyCar 40 1; frames 1; show EnemyInfo; "
+            + "part EnemyWheel1 Ground; move EnemyCar -3 1 0 0 60; frames 50; show EnemyCar; move EnemyCar -3 1 40 0 35; frames 2; show EnemyCar; move EnemyCar 40 1; frames 1; show EnemyInfo; "
             + "move EnemyCar -30 1; frames 1; show EnemyInfo; hit EnemyCar Goal; frames 1; show Canvas/GameOverBox", Car2);
         Assert.Equal(2, Regex.Matches(output, @"EnemyWheel1 \(-4, 0, 0\)\n  Rigidbody2D velocity=\(6, 0\)").Count);
         Assert.Matches(@"EnemyCar \(-3, 1, 0\) rot=[0-9]\.", output);
+        Assert.Contains("EnemyCar movespeed=20 ", output);
         Assert.Contains("Text \"40 m\"", output);
         Assert.Contains("Text \"30 m\"", output);
         Assert.Contains("Text \"The rival was faster!\"", output);
@@ -133,10 +134,11 @@ public class LevelObjectTests
     [Fact]
     public void FillPutsAFullCrateHoldingOneMoreBottle()
     {
-        string output = Play(1, TakeBottle + "; click btn_fill; frames 1; show Crates; show btn_fill; prefs", Car2 + Powerups);
+        string output = Play(1, TakeBottle + "; click btn_fill; frames 1; show Crates; show Powerups; click btn_fill; prefs", Car2 + Powerups);
         Assert.Contains("Crate0(Clone) (0, 3, 0)", output);
         Assert.DoesNotContain("  Crate0 (", output);
         Assert.Equal(2, Regex.Matches(output, @"    Bottle \(").Count);
+        Assert.Contains("btn_fill off", output);
         Assert.Contains("POWERUP_FILL = 0", output);
     }
 

@@ -105,6 +105,7 @@ public class MenuTests
         Assert.Contains("Text \"New world unlocked!\"", world);
         Assert.Contains("CarImage (0, 0, 0)\n      Image sprite=world1 color=RGBA(1, 1, 1, 1) enabled=True", world);
         Assert.Contains("WORLD_UNLOCKED = 1", world);
+        Assert.Contains("Text \"New world unlocked!\"", Game.Run(Menu + "; show UnlockTitle", saved: Saved + "int\tSTARS\t51\nint\tCAR_UNLOCKED\t3\n"));
     }
 
     [Fact]
