@@ -109,10 +109,10 @@ public class CarChooseCar : MonoBehaviour
                 SaveControll.Stars + "/" + starstounlock.ToString();
             // Locked cars are drawn as a black silhouette, with the body and both wheels tinted
             // black.
-            base.transform.GetChild(0).GetComponent<CarSkin>().mainpart.GetComponent<Image>().color = Color.black;
-            base.transform.GetChild(0).GetComponent<CarSkin>().wheels.transform.GetChild(0).
+            transform.GetChild(0).GetComponent<CarSkin>().mainpart.GetComponent<Image>().color = Color.black;
+            transform.GetChild(0).GetComponent<CarSkin>().wheels.transform.GetChild(0).
                 GetComponent<Image>().color = Color.black;
-            base.transform.GetChild(0).GetComponent<CarSkin>().wheels.transform.GetChild(1).
+            transform.GetChild(0).GetComponent<CarSkin>().wheels.transform.GetChild(1).
                 GetComponent<Image>().color = Color.black;   
         }
     }

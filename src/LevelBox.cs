@@ -95,7 +95,7 @@ public class LevelBox : MonoBehaviour
         Sprite[] gamemodes = Resources.LoadAll<Sprite>("Sprites/GUI/gamemodes");
         leveltitle.transform.GetChild(1).GetComponent<Image>().sprite = gamemodes[GameControll.gamemode];
 
-        aim.transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text = Languages.searchElement("aim" + GameControll.gamemode + "_title");
+        aim.transform.GetChild(3).GetComponent<Text>().text = Languages.searchElement("aim" + GameControll.gamemode + "_title");
         aim.transform.GetChild(3).GetChild(0).GetComponent<Text>().text = Languages.searchElement("aim" + GameControll.gamemode + "_text");
     }
 

@@ -17,13 +17,13 @@ public class LevelControll : MonoBehaviour {
         switch(GameControll.world)
         {
             case 1:
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color32(73, 159, 255, 255);
+                Camera.main.backgroundColor = new Color32(73, 159, 255, 255);
                 break;
             case 2:
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color32(132, 145, 173, 255);
+                Camera.main.backgroundColor = new Color32(132, 145, 173, 255);
                 break;
             case 3:
-                Camera.main.GetComponent<Camera>().backgroundColor = new Color32(255, 98, 0, 255);
+                Camera.main.backgroundColor = new Color32(255, 98, 0, 255);
                 break;
         }
 

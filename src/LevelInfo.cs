@@ -35,8 +35,7 @@ public class LevelInfo : MonoBehaviour {
     /// </summary>
     public float getAimPos()
     {
-        GameObject aim;
-        aim = GameObject.FindGameObjectWithTag("Aim").gameObject;
+        GameObject aim = GameObject.FindGameObjectWithTag("Aim").gameObject;
 
         float aimpos = Mathf.Abs(aim.transform.position.x - start.transform.position.x);
 
@@ -46,8 +45,7 @@ public class LevelInfo : MonoBehaviour {
 
     public float getPlayerPos()
     {
-        GameObject player;
-        player = GameObject.FindGameObjectWithTag("Player").gameObject;
+        GameObject player = GameObject.FindGameObjectWithTag("Player").gameObject;
 
         float playerpos = Mathf.Abs(player.transform.position.x - start.transform.position.x);
 

@@ -64,7 +64,7 @@ public class RewardChest : MonoBehaviour {
         if (rand <= 45)
         {
             GameObject r = (GameObject)Resources.Load("Prefabs/UI/Rewards/Reward0", typeof(GameObject));
-            r = Instantiate(r, reward.transform.position, r.transform.rotation, reward.transform.transform);
+            r = Instantiate(r, reward.transform.position, r.transform.rotation, reward.transform);
             int randbottles = SaveControll.Maxmaxbottles;
             Debug.Log(randbottles);
             // The upper bound is exclusive. For example, a best of 10 gives 10 to 19 caps. A best

@@ -46,7 +46,7 @@ public class UnlockedBox : MonoBehaviour {
                     unlockedbox.gameObject.SetActive(true);
                     car = Instantiate(car, carimage.transform.position, car.transform.rotation, carimage.transform);
                     car.GetComponent<CarSkin>().setCarNr(carnr + 1, 0, 0);
-                    car.transform.localScale = new Vector3(1, 1, 1);
+                    car.transform.localScale = Vector3.one;
                     car.transform.GetComponent<CarSkin>().setCratesActive(false);
 
                     txt_title.GetComponent<Text>().text = Languages.searchElement("unl_car");
@@ -78,7 +78,7 @@ public class UnlockedBox : MonoBehaviour {
                 {
                     unlockedbox.gameObject.SetActive(true);
                     mycar = Instantiate(mycar, carimage.transform.position, mycar.transform.rotation, carimage.transform);
-                    mycar.transform.localScale = new Vector3(1, 1, 1);
+                    mycar.transform.localScale = Vector3.one;
                     mycar.GetComponent<CarSkin>().setCarNr(SaveControll.Currcar, SaveControll.Skinunlocked +1, 0);
 
                     txt_title.GetComponent<Text>().text = Languages.searchElement("unl_skin");
