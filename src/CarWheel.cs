@@ -15,7 +15,7 @@ public class CarWheel : MonoBehaviour {
     private bool iscollided;
 
     private bool movingleft;
-    private Vector3 olsposition;
+    private Vector3 oldposition;
 
     // Use this for initialization
     void Awake () {
@@ -27,7 +27,7 @@ public class CarWheel : MonoBehaviour {
         movespeed = player.transform.GetComponent<CarControll>().movespeed;
         maxspeed = player.transform.GetComponent<CarControll>().maxspeed;
         breakspeed = player.transform.GetComponent<CarControll>().breakspeed;
-        olsposition = transform.position;
+        oldposition = transform.position;
     }
 
     // Update is called once per frame
@@ -35,17 +35,17 @@ public class CarWheel : MonoBehaviour {
 
         // The direction is left unchanged when x stays the same, so a stopped wheel keeps its last
         // direction.
-        if (transform.position.x > olsposition.x)
+        if (transform.position.x > oldposition.x)
         {
             movingleft = false;
         }
 
-        if (transform.position.x < olsposition.x)
+        if (transform.position.x < oldposition.x)
         {
             movingleft = true;
         }
 
-        olsposition = transform.position;
+        oldposition = transform.position;
 
     }
 

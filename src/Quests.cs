@@ -10,7 +10,7 @@ public class Quests : MonoBehaviour {
 
 	private GameObject quest1;
 	private GameObject quest2;
-	private GameObject queste3;
+	private GameObject quest3;
 
 	private Text questtext;
 	public GameObject quests;

@@ -61,26 +61,26 @@ public class Spawning : MonoBehaviour {
 
                 // Objects spawn at the higher of the two spawn points, so they fall from above
                 // both.
-                float hight;
+                float height;
                 if(spawnpoint1.transform.position.y > spawnpoint2.transform.position.y)
                 {
-                    hight = spawnpoint1.transform.position.y;
+                    height = spawnpoint1.transform.position.y;
                 }
                 else
                 {
-                    hight = spawnpoint2.transform.position.y;
+                    height = spawnpoint2.transform.position.y;
                 }
 
                 if (selectedobj == 0)
                 {
-                    Instantiate(spawnobject, new Vector3(Random.Range(spawnpoint1.transform.position.x, spawnpoint2.transform.position.x), hight, 0), spawnobject.transform.rotation);
+                    Instantiate(spawnobject, new Vector3(Random.Range(spawnpoint1.transform.position.x, spawnpoint2.transform.position.x), height, 0), spawnobject.transform.rotation);
                 }
                 else
                 {
                     // Stones land within 15 units of the player's x instead of between the spawn
                     // points.
                     Vector3 playerpos = GameObject.FindGameObjectWithTag("Player").transform.position;
-                    GameObject item = Instantiate(spawnobject, new Vector3(Random.Range(playerpos.x - 15, playerpos.x + 15), hight, 0), spawnobject.transform.rotation);
+                    GameObject item = Instantiate(spawnobject, new Vector3(Random.Range(playerpos.x - 15, playerpos.x + 15), height, 0), spawnobject.transform.rotation);
                     // A random gravity scale of 0.5 to 1.2 gives falling stones different speeds.
                     item.GetComponent<Rigidbody2D>().gravityScale = Random.Range(0.5f, 1.2f);
                 }

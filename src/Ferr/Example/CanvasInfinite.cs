@@ -70,9 +70,9 @@ namespace Ferr.Example
             if(!Camera.main.GetComponent<LevelControll>().gameover){
                 // Only the farthest distance from the start counts, so driving back never lowers
                 // the score.
-                float bw = Mathf.Abs(startpos.x - player.transform.position.x);
-                if(bw > counter){
-                    counter = bw;
+                float distance = Mathf.Abs(startpos.x - player.transform.position.x);
+                if(distance > counter){
+                    counter = distance;
                 }
                 ui_time.transform.GetChild(0).GetComponent<Text>().text = Mathf.RoundToInt(counter) + " m";
 
